@@ -171,15 +171,13 @@ namespace FollowerCore
         {
             get
             {
-                // && binds tighter than ||, so IsVoIP only guards the skype test; skypehost,
-                // skype4life, wechat and g2mcomm give true on the name alone.
                 if (!_isVoIPSeparateApp.HasValue)
                     _isVoIPSeparateApp =
-                        IsVoIP && GlobalDefinitions.GetDescription(Follower) == GlobalDefinitions.GetDescription(FollowerApp.skype) ||
+                        IsVoIP && (GlobalDefinitions.GetDescription(Follower) == GlobalDefinitions.GetDescription(FollowerApp.skype) ||
                         GlobalDefinitions.GetDescription(Follower) == GlobalDefinitions.GetDescription(FollowerApp.skypehost) ||
                         GlobalDefinitions.GetDescription(Follower) == GlobalDefinitions.GetDescription(FollowerApp.skype4life) ||
                         GlobalDefinitions.GetDescription(Follower) == GlobalDefinitions.GetDescription(FollowerApp.wechat) ||
-                        GlobalDefinitions.GetDescription(Follower) == GlobalDefinitions.GetDescription(FollowerApp.g2mcomm);
+                        GlobalDefinitions.GetDescription(Follower) == GlobalDefinitions.GetDescription(FollowerApp.g2mcomm));
                 return _isVoIPSeparateApp.Value;
             }
         }
