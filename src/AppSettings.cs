@@ -280,7 +280,7 @@ namespace FollowerCore
                 if (_appHandle.Value == IntPtr.Zero)
                     if (!IsVoIP)
                     {
-                        _appHandle = AppProcess.MainWindowHandle;
+                        _appHandle = AppProcess?.MainWindowHandle ?? IntPtr.Zero;
                     }
                     else
                     {
@@ -373,7 +373,7 @@ namespace FollowerCore
                         }
                         // Reached when no window matched or an exception was thrown; the main
                         // window handle may still be zero.
-                        _appHandle = AppProcess.MainWindowHandle;
+                        _appHandle = AppProcess?.MainWindowHandle ?? IntPtr.Zero;
                     }
                 return _appHandle.Value;
             }

@@ -117,6 +117,13 @@ namespace FollowerCore.Tests
             }
         }
 
+        [Fact]
+        public void AppHandleIsZeroWhileNoProcessOfTheNameRuns()
+        {
+            Assert.Equal(IntPtr.Zero, new AppSettings { AppName = "vlc" }.AppHandle);
+            Assert.Equal(IntPtr.Zero, new AppSettings { AppName = "skype" }.AppHandle);
+        }
+
         // A copy of sleep under the given name, which Process.GetProcessesByName finds by that name
         private static Process StartProcessNamed(string name)
         {
