@@ -8,7 +8,7 @@ namespace FollowerCore.Tests
 {
     public class AppSettingsTests
     {
-        #region J1: CLASSIFY
+        #region CLASSIFY
         [Fact]
         public void ClassifiesAFollowedApplicationByItsExecutableName()
         {
@@ -70,7 +70,7 @@ namespace FollowerCore.Tests
         }
         #endregion
 
-        #region J2, J3: PROCESS AND WINDOW
+        #region PROCESS AND WINDOW
         [Fact]
         public void AppProcessIsTheProcessRunningUnderTheFollowedName()
         {

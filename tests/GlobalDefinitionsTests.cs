@@ -9,7 +9,7 @@ namespace FollowerCore.Tests
     {
         private const string TestValue = "FollowerCoreTestStatus";
 
-        #region J4: SYNC VALUES
+        #region SYNC VALUES
         [Fact]
         public void StripRegMonitorValueClearsTheBit()
         {
@@ -36,7 +36,7 @@ namespace FollowerCore.Tests
         }
         #endregion
 
-        #region J5: 64-BIT OS
+        #region 64-BIT OS
         [Fact]
         public void Is64BitOsFollowsProgramFilesX86()
         {

@@ -13,7 +13,7 @@ namespace FollowerCore.Tests
             Resources.Culture = null;
         }
 
-        #region J6: SET LOCALE
+        #region SET LOCALE
         [Fact]
         public void SetLocaleSwitchesLanguageAndBranding()
         {
@@ -42,7 +42,7 @@ namespace FollowerCore.Tests
         }
         #endregion
 
-        #region J7: LANGUAGE PACKS
+        #region LANGUAGE PACKS
         [Fact]
         public void OverrideResourceManagerLoadsTheLanguagePack()
         {
