@@ -405,9 +405,9 @@ namespace FollowerCore
                 // The length of 1000 matches the StringBuilder capacity set above.
                 Win32Library.SendMessage(handle, WM_GETTEXT, MessageSize, message);
             }
-            catch (Exception Exx)
+            catch (Exception ex)
             {
-                FollowerLog.Log("FollowerCore.GetWindowText", Severity.FATALERROR, Exx);
+                FollowerLog.Log("FollowerCore.GetWindowText", Severity.FATALERROR, ex);
             }
 
             return message.ToString();
